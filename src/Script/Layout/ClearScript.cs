@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 //
 // クリア画面
@@ -18,7 +18,7 @@ public class ClearScript : SceneryBase, com.dornetro.unityLibraries.LS.ISceneryB
 	{
 		ClickEvent.SetOnClickEvent(Find("clear_button_top"), () =>
 		{
-			Control.changeSencery("Title");
+			Control.changeScenery("Title");
 		});
 
 		ClickEvent.SetOnClickEvent(Find("clear_button_review"), () =>
@@ -40,7 +40,7 @@ public class ClearScript : SceneryBase, com.dornetro.unityLibraries.LS.ISceneryB
 	{
 		Control.SetBackKeyEvent(() =>
 		{
-			Control.changeSencery("Title");
+			Control.changeScenery("Title");
 		});
 
 		var adManager = AdManager.GetInstance();

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 // <summary>
 // メインスクリプト
@@ -368,7 +368,7 @@ public class GameScript : SceneryBase, com.dornetro.unityLibraries.LS.ISceneryBa
 				break;
 
 			case "gameclear":
-				Control.changeSencery("Clear");
+				Control.changeScenery("Clear");
 				break;
 		}
 	}

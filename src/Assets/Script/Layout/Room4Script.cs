@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 // <summary>
 // 監禁部屋のスクリプト。
