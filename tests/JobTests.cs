@@ -56,11 +56,13 @@ public class JobTests
 	[Fact]
 	public void Continue_KeepsTheProgress()
 	{
-		NewGame("room3_item1 tap1 back");
+		NewGame("room3_item1 tap1 sel1 room3_curtain_open tap2 back");
 
 		string printed = Do("title_button_continue");
 
 		Assert.True(Active("Layout_Room3"));
+		Assert.True(OnStage("room3_curtain_open"));
+		Assert.Equal(1, Globals.setting["costume"]);
 		Assert.Equal(1, Globals.itemBag[1]);
 		Assert.Equal("item_1", Sprite("ItemImage1"));
 		Assert.DoesNotContain("Voice", printed);
@@ -298,6 +300,8 @@ public class JobTests
 		Assert.Contains("Sound/Boo", Do("wine_button_ok"));
 		Assert.True(Active("Failed"));
 		Assert.Equal(0, Globals.itemBag[1]);
+		Assert.Contains("panel1: not tapped, collider off", Do("panel1"));
+		Assert.True(Active("Failed"));
 
 		Do("Failed_ButtonRetry");
 		Assert.Equal("wine_wine3", Sprite("panel2"));
@@ -321,5 +325,8 @@ public class JobTests
 		Assert.Contains("hint_number=5&app_id=YOUR_APP_ID&more_hint=1", Do("hint_bottom_more_hint"));
 		Do("hint_bottom_back_to_stage");
 		Assert.False(Active("Layout_Hint"));
+
+		Do("R R room1_item3 tap2 room1_quiz1 back title_button_continue");
+		Assert.Contains("hint_number=5&", Do("game_helpIcon"));
 	}
 }

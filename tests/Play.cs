@@ -19,7 +19,6 @@ public static class Play
 	{
 		output = new StringWriter();
 		Console.SetOut(output);
-		Hint.extraHint = "";	// as a new process starts it
 		Player.Start();
 		Do(steps);
 		return output.ToString();

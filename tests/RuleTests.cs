@@ -6,7 +6,7 @@ using static Play;
 public class RuleTests
 {
 	[Fact]
-	public void EventScript_AtWaitsForATap_FlagTakesTrueAndFalseOnly_ObjectsMoveInTheCurrentRoom()
+	public void EventScript_AtWaitsForATap_FlagTakesTrueAndFalseOnly_ObjectsMoveInTheirRoom()
 	{
 		NewGame("R R");
 		GameScript.StartEventMode("flag R1_BallIn true", "ObjectMoveIn room1_item8", "text one@ warai", "flag R1_BallIn yes", "text two@", "flag R1_BallIn false", "ObjectMoveOut room1_item8");
@@ -19,9 +19,9 @@ public class RuleTests
 		Assert.False(OnStage("MiniFace"));
 		Assert.True(Globals.flags["R1_BallIn"]);
 
-		Do("tap1");
+		Do("R tap1");
 		Assert.False(Globals.flags["R1_BallIn"]);
-		Assert.False(OnStage("room1_item8"));
+		Assert.False(UICamera.IsOnStage(Object("room1_item8")));
 		Assert.False(OnStage("EventModeTapArea"));
 	}
 

@@ -88,6 +88,7 @@ public class GameScript : SceneryBase, com.dornetro.unityLibraries.LS.ISceneryBa
 
 		textArea.text = string.Empty;
 		textAreaBig.text = string.Empty;
+		Hint.extraHint = string.Empty;		//戻るキーで抜けたパズルのヒントを残さない
 
 
 		ObjectMoveOut(GO["BigCharacter"]);

@@ -42,6 +42,7 @@ public class Question_Wine
 		for (int i = 1; i <= 8; i++)
 		{
 			panel[i] = 3;
+			ClickEvent.SetBoxColliderActive(GO["panel" + i], true);
 		}
 		GameScript.ObjectMoveIn(GO["wine_alpha_wine"]);
 		GameScript.ObjectMoveIn(GO["wine_button_ok"]);
@@ -80,6 +81,10 @@ public class Question_Wine
 		GameScript.ObjectMoveOut(GO["wine_get2"]);
 		GameScript.ObjectMoveOut(GO["wine_get3"]);
 		GameScript.ObjectMoveOut(GO["wine_get4"]);
+		for (int i = 1; i <= 8; i++)
+		{
+			ClickEvent.SetBoxColliderActive(GO["panel" + i], false);
+		}
 		if (getWine == 4 && panel[1] == 4 && panel[2] == 1 && panel[3] == 4 && panel[4] == 1 && panel[5] == 1 && panel[6] == 4 && panel[7] == 1 && panel[8] == 4)
 		{
 			GameScript.GetItem(10);

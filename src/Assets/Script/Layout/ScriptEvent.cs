@@ -139,19 +139,19 @@ public class ScriptEvent
 	//
 	public static void objectmovein(string[] words)
 	{
-		if(Globals.nowRoom == 1)
+		if(Room1.GO.ContainsKey(words[1]))
 		{
 			GameScript.ObjectMoveIn(Room1.GO[words[1]]);
 		}
-		else if(Globals.nowRoom == 2)
+		else if(Room2.GO.ContainsKey(words[1]))
 		{
 			GameScript.ObjectMoveIn(Room2.GO[words[1]]);
 		}
-		else if(Globals.nowRoom == 3)
+		else if(Room3.GO.ContainsKey(words[1]))
 		{
 			GameScript.ObjectMoveIn(Room3.GO[words[1]]);
 		}
-		else if(Globals.nowRoom == 4)
+		else if(Room4.GO.ContainsKey(words[1]))
 		{
 			GameScript.ObjectMoveIn(Room4.GO[words[1]]);
 		}
@@ -163,19 +163,19 @@ public class ScriptEvent
 	//
 	public static void objectmoveout(string[] words)
 	{
-		if(Globals.nowRoom == 1)
+		if(Room1.GO.ContainsKey(words[1]))
 		{
 			GameScript.ObjectMoveOut(Room1.GO[words[1]]);
 		}
-		else if(Globals.nowRoom == 2)
+		else if(Room2.GO.ContainsKey(words[1]))
 		{
 			GameScript.ObjectMoveOut(Room2.GO[words[1]]);
 		}
-		else if(Globals.nowRoom == 3)
+		else if(Room3.GO.ContainsKey(words[1]))
 		{
 			GameScript.ObjectMoveOut(Room3.GO[words[1]]);
 		}
-		else if(Globals.nowRoom == 4)
+		else if(Room4.GO.ContainsKey(words[1]))
 		{
 			GameScript.ObjectMoveOut(Room4.GO[words[1]]);
 		}

@@ -66,6 +66,8 @@ public class Room3
 		detailLayout1.SetActive(false);
 		GameScript.SetRoomModeArrow();
 
+		// 着替えのイベントを途中で抜けたときにカーテンが閉じたままにならないようにする
+		Globals.flags["R3_waiting1"] = false;
 		ChangeImagesByFlag();
 		
 		// ゲームスタートとしてフラグを立てる
