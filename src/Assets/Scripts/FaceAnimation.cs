@@ -28,7 +28,7 @@ public class FaceAnimation {
 		ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("eye"), expression + "_eye");
 		ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("mayu"), expression + "_mayu");
 		ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("lip"), expression + "_lip");
-		ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("body"), "body" + Globals.setting["costume"] as string);
+		ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("body"), "body" + Globals.setting["costume"]);
 	}
 
 	public static void eye_action() {
@@ -40,7 +40,7 @@ public class FaceAnimation {
 			ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("eye"), expression + "_eye_close");
 		}else {
 			eye_open = true;
-			next_eye_wait = (int)(UnityEngine.Random.Range(4, 7) / 2); // The interval between blinking.
+			next_eye_wait = UnityEngine.Random.Range(4, 7) / 2; // The interval between blinking.
 			ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("eye"), expression + "_eye");
 		}
 	}

@@ -92,15 +92,15 @@ public class Hint {
 	// Display a hint number.
 	public static string GetHintNumber() {
 		if(extraHint != "") return extraHint;
-		if((bool)Globals.flags["R4_item10Get"]) return "10";
-		if((bool)Globals.flags["R2_item9InWater"]) return "9";
-		if((bool)Globals.flags["R3_item9Get"]) return "8";
-		if((bool)Globals.flags["R1_item8Get"]) return "7";
-		if((bool)Globals.flags["R2_item7Get"]) return "6";
-		if((bool)Globals.flags["R2_Sprinkler"]) return "5";
-		if((bool)Globals.flags["R3_StandMirror2"]) return "4";
-		if((bool)Globals.flags["R1_item2Get"]) return "3";
-		if((bool)Globals.flags["R3_StandMirror"]) return "2";
+		if(Globals.flags["R4_item10Get"]) return "10";
+		if(Globals.flags["R2_item9InWater"]) return "9";
+		if(Globals.flags["R3_item9Get"]) return "8";
+		if(Globals.flags["R1_item8Get"]) return "7";
+		if(Globals.flags["R2_item7Get"]) return "6";
+		if(Globals.flags["R2_Sprinkler"]) return "5";
+		if(Globals.flags["R3_StandMirror2"]) return "4";
+		if(Globals.flags["R1_item2Get"]) return "3";
+		if(Globals.flags["R3_StandMirror"]) return "2";
 		return "1";
 	}
 }
