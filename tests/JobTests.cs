@@ -4,7 +4,7 @@ using Xunit;
 using static com.dornetro.unityLibraries.LS;
 using static Play;
 
-// One test a job of ../shared/JOBS.md, through MainScript and the scripts as the player joins them.
+// One test for each thing the game offers, through MainScript and the scripts as the player joins them.
 public class JobTests
 {
 	[Fact]
